@@ -64,7 +64,7 @@ namespace AI.Common.Implements
                 for (int x = 0; x < shape[3]; x++)
                 {
                     int pixel = (y * height / shape[2] * width + x * width / shape[3]) * 3;
-                    for (int c = 0; c < 3; c++) _input[0, c, y, x] = bgrImage[pixel + c] / scales[c];
+                    for (int c = 0; c < shape[1]; c++) _input[0, c, y, x] = bgrImage[pixel + c] / scales[c];
                 }
             using var results = _session.Run(new[] { NamedOnnxValue.CreateFromTensor(_inputTensorNames[0], _input) }, _outputTensorNames);
             var scores = results.First().AsEnumerable<float>().ToList();
